@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SnowMan : Obstacle
+{
+    public float Value = 10f;
+}
