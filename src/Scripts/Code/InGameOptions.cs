@@ -21,6 +21,7 @@ public class InGameOptions : MonoBehaviour
 
     private void Update()
     {
-        
+        AudioManager.AudioManagerInstance.AdjustMusicVolume(m_MusicSlider);
+        AudioManager.AudioManagerInstance.AdjustSFXVolume(m_SFXSlider);
     }
 }
