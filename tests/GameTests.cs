@@ -202,7 +202,7 @@ public class GameTests
         Assert.InRange((squirrel.transform.position - ball.transform.position - offset).magnitude, 0, 0.01f);
         float speed = body.velocity.magnitude;
         Hit("Santa");
-        Assert.True(body.velocity.magnitude > speed + 8);
+        Assert.True(body.velocity.magnitude > (speed + 8) * 1.1f);
     }
 
     [Fact]
