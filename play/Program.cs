@@ -33,7 +33,7 @@ while (!Engine.Quitting && (line = Console.ReadLine()) != null)
     }
     catch (Exception e)
     {
-        Console.WriteLine("error: " + e.Message);
+        Console.WriteLine("error: " + (e.InnerException ?? e).Message);
     }
     Show();
 }
