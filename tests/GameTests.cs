@@ -53,13 +53,15 @@ public class GameTests
         Assert.True(options.GetBool("SlideIn"));
         menu.TogglePanel(credits.gameObject);
         Assert.False(options.GetBool("SlideIn"));
-        menu.TogglePanel(credits.gameObject);
         Assert.True(credits.GetBool("SlideIn"));
         menu.TogglePanel(credits.gameObject);
         Assert.False(credits.GetBool("SlideIn"));
         menu.TogglePanel(credits.gameObject);
         menu.CloseExitPanel(null);
         Assert.False(credits.GetBool("SlideIn"));
+        menu.TogglePanel(credits.gameObject);
+        Assert.True(credits.GetBool("SlideIn"));
+        menu.CloseExitPanel(null);
         credits.SetBool("SlideIn", true);
         menu.CloseExitPanel(null);
         Assert.True(credits.GetBool("SlideIn"));

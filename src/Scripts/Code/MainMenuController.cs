@@ -33,8 +33,8 @@ public class MainMenuController : MonoBehaviour {
         }
         else
         {
-            m_CurrentPanel.GetComponent<Animator>().SetBool("SlideIn", m_Status);
             m_Status = !m_Status;
+            m_CurrentPanel.GetComponent<Animator>().SetBool("SlideIn", m_Status);
         }
     }
 
@@ -43,6 +43,7 @@ public class MainMenuController : MonoBehaviour {
         if (!m_PanelCheck)
         {
             m_CurrentPanel.GetComponent<Animator>().SetBool("SlideIn", false);
+            m_Status = false;
             m_PanelCheck = true;
         }
     }
