@@ -65,8 +65,8 @@ public class pInput : MonoBehaviour {
             {
                 //add 5 to velocity in direction of travel
                 Rigidbody r = Player.GetComponent<Rigidbody>();
-                Vector3 NewVector = r.velocity.normalized;
-                r.velocity += NewVector * 5;
+                Vector3 direction = r.velocity.normalized;
+                r.velocity += direction * 5;
             }
 
             if (Input.GetKeyDown(KeyCode.Alpha5))
@@ -80,9 +80,9 @@ public class pInput : MonoBehaviour {
             {
                 //inbetween
                 Rigidbody r = Player.GetComponent<Rigidbody>();
-                Vector3 NewVector = r.velocity.normalized;
+                Vector3 direction = r.velocity.normalized;
                 r.velocity = r.velocity * 1.08f;
-                r.velocity += NewVector * 5;
+                r.velocity += direction * 5;
             }
         }
     }

@@ -26,8 +26,8 @@ public class Obstacle : MonoBehaviour
         m_Alive = false;
         if (Explosion != null)
         {
-            GameObject temp =(GameObject) Instantiate(Explosion, transform.position + m_offsetExplosionVec, transform.rotation);
-            Destroy(temp, 2f);
+            GameObject explosion =(GameObject) Instantiate(Explosion, transform.position + m_offsetExplosionVec, transform.rotation);
+            Destroy(explosion, 2f);
         }
 
         if (DeathSounds.Length > 0 && AudioManager.AudioManagerInstance != null)

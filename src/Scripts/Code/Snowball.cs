@@ -21,7 +21,7 @@ public class Snowball : MonoBehaviour
     }
 
     public enum TypeOfDirt { DIRT, PISS } ;
-    private float m_distsToGround;
+    private float m_distToGround;
     private float m_startGrowth;
     private Rigidbody m_rigidbody;
     private myCamera m_camera;
@@ -41,7 +41,7 @@ public class Snowball : MonoBehaviour
         SnowParticlesRight.transform.eulerAngles = new Vector3(-45, 45, 0);
         m_startGrowth = transform.localScale.x;
         m_rigidbody = GetComponent<Rigidbody>();
-        m_distsToGround = GetComponent<Collider>().bounds.extents.y;
+        m_distToGround = GetComponent<Collider>().bounds.extents.y;
         m_camera = GameObject.Find("Main Camera").GetComponent<myCamera>();
         m_purityControl = GetComponent<PurityControl>();
     }
@@ -53,7 +53,7 @@ public class Snowball : MonoBehaviour
 
         if (IsGrounded() && GetComponent<Rigidbody>() != null)
         {
-            transform.localScale += Time.deltaTime * GrowthRate * new Vector3(1, 1, 1);
+            transform.localScale += Time.deltaTime * GrowthRate * Vector3.one;
             GetComponent<Rigidbody>().mass += Time.deltaTime * GrowthRate;
             EmitSnowflakes();
         }
