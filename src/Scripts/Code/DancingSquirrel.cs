@@ -4,7 +4,7 @@ public class DancingSquirrel : MonoBehaviour
 {
     private float m_Time;
     public float Omega = 1.0f;
-    public Vector3 Amplitude = new Vector3(0, 0.0f, 0);
+    public Vector3 Amplitude = Vector3.zero;
     public float GravitationalStrength = 9.81f;
     public float JumpAmplitude;
     void Update ()

@@ -20,7 +20,7 @@ public class ScoreGiver : MonoBehaviour
     {
         float dirt = m_purityControl.GetDirtVal();
         float pee = m_purityControl.GetPeeVal();
-        Vector3 v = new Vector3(1, 1, 1);
+        Vector3 v = Vector3.one;
         if (Player.gameObject.GetComponent<Rigidbody>() != null)
         {
             v = Player.gameObject.GetComponent<Rigidbody>().velocity;

@@ -19,7 +19,7 @@ public class myCamera : MonoBehaviour {
         m_velocity = Vector3.zero;
         PlaneAngle = (((GameObject)(Instantiate(Resources.Load("Prefab\\Terrain\\PlaneController")))).transform.eulerAngles);
         CameraPosition = new Vector3(0, -30, 0);
-        CameraAngle = new Vector3(0,0,0);
+        CameraAngle = Vector3.zero;
         transform.position = new Vector3(Focus.transform.position.x, transform.position.y, transform.position.z);
     }
 	
